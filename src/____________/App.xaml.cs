@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace ハンバーガーメニュー練習
+{
+    /// <summary>
+    /// App.xaml の相互作用ロジック
+    /// </summary>
+    public class App : Application
+    {
+    }
+}
