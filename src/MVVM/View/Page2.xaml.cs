@@ -190,7 +190,7 @@ namespace PDF結合分割ソフト.MVVM.View
             {
                 // int.Parse throws if the page count box is empty or the text is too long for an
                 // int, since the input filter only limits characters to digits.
-                if (string.IsNullOrEmpty(splitPage.Text) || int.Parse(splitPage.Text) > int.Parse(padeCountText.Text))
+                if (string.IsNullOrEmpty(splitPage.Text) || int.Parse(splitPage.Text) >= int.Parse(padeCountText.Text))
                 {
                     naviText.Text = "ページの設定を見直してください";
                     return;

@@ -86,7 +86,6 @@ namespace PDF結合分割ソフト.MVVM.ViewModel
                     inputDocument = new PdfDocument(); //新規PDF作成
                 }
             }
-            // If splitPage equals the page count, the second file is saved with no pages.
             inputDocument.Save(outputFile2);
             inputDocument.Close();
             outputDocument.Close();
