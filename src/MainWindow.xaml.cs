@@ -54,7 +54,7 @@ namespace PDF結合分割ソフト
             mainFrame.Source = new Uri("/MVVM/View/Page2.xaml", UriKind.Relative);
 
             //"戻る"の履歴をなくす
-            if (mainFrame.CanGoForward)
+            if (mainFrame.CanGoBack)
             {
                 mainFrame.RemoveBackEntry();
             }
@@ -67,7 +67,7 @@ namespace PDF結合分割ソフト
             mainFrame.Source = new Uri("/MVVM/View/Page1.xaml", UriKind.Relative);
 
             //"戻る"の履歴をなくす
-            if (mainFrame.CanGoForward)
+            if (mainFrame.CanGoBack)
             {
                 mainFrame.RemoveBackEntry();
             }

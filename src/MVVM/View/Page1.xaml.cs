@@ -49,9 +49,8 @@ namespace PDF結合分割ソフト.MVVM.View
             foreach (var fileName in files)
             {
                 var extension = Path.GetExtension(fileName);
-                // The comparison is case-sensitive, so a file named ".PDF" is skipped without any
-                // message.
-                if (extension == ".pdf")
+                // The comparison ignores case, so a file named ".PDF" is taken too.
+                if (string.Equals(extension, ".pdf", StringComparison.OrdinalIgnoreCase))
                 {
                     var PdfClass = new PDF結合分割ソフト.MVVM.ViewModel.ViewModel();
                     // A page count of 0 means the file could not be opened, so it is reported and

@@ -58,7 +58,7 @@ namespace PDF結合分割ソフト.MVVM.View
             foreach (var fileName in files)
             {
                 var extension = Path.GetExtension(fileName);
-                if (extension == ".pdf")
+                if (string.Equals(extension, ".pdf", StringComparison.OrdinalIgnoreCase))
                 {
                     var PdfClass = new PDF結合分割ソフト.MVVM.ViewModel.ViewModel();
                     // A page count of 0 marks a file that could not be opened.
