@@ -44,9 +44,9 @@ namespace PDF結合分割ソフト.MVVM.ViewModel
             {
                 // Any failure, such as a password-protected or damaged file, is turned into 0, so
                 // 0 cannot be told apart from a cause.
-                var outputDocument = PdfReader.Open(file, PdfDocumentOpenMode.Import);
-                int total = outputDocument.PageCount;
-                outputDocument.Close();
+                var inputDocument = PdfReader.Open(file, PdfDocumentOpenMode.Import);
+                int total = inputDocument.PageCount;
+                inputDocument.Close();
                 return  total;
             }
             catch
@@ -61,35 +61,35 @@ namespace PDF結合分割ソフト.MVVM.ViewModel
         public void SplitPdfFile(string inputFile, string outputFile1, string outputFile2, int splitPage)
         {
             //新しいPDFドキュメントを作る
-            PdfDocument inputDocument = new PdfDocument();
+            PdfDocument outputDocument = new PdfDocument();
 
             //分割元のファイルを読み込み、新しいPDFドキュメントに追加する
-            PdfDocument outputDocument = PdfReader.Open(inputFile, PdfDocumentOpenMode.Import);
+            PdfDocument inputDocument = PdfReader.Open(inputFile, PdfDocumentOpenMode.Import);
 
             //ページ番号
             int page = 0;
 
-            foreach (PdfPage p in outputDocument.Pages)
+            foreach (PdfPage p in inputDocument.Pages)
             {
                 //ページを進める
                 page++;
                 // The page is added before the count is compared, so the split page goes in the
                 // first file; with splitPage 3 of 5 pages, the first file gets 1 to 3 and the
                 // second file gets 4 to 5.
-                inputDocument.AddPage(p);
+                outputDocument.AddPage(p);
                 if (page == splitPage)
                 {
-                    inputDocument.Save(outputFile1); //新規PDFの保存
-                    inputDocument.Close();
+                    outputDocument.Save(outputFile1); //新規PDFの保存
+                    outputDocument.Close();
                     // After the split a new document takes the remaining pages for the second
                     // file.
-                    inputDocument = new PdfDocument(); //新規PDF作成
+                    outputDocument = new PdfDocument(); //新規PDF作成
                 }
             }
-            inputDocument.Save(outputFile2);
+            outputDocument.Save(outputFile2);
+            outputDocument.Close();
             inputDocument.Close();
-            outputDocument.Close();
-            outputDocument.Close();
+            inputDocument.Close();
         }
 
         /// <summary>
@@ -98,15 +98,15 @@ namespace PDF結合分割ソフト.MVVM.ViewModel
         public void ExtractFdfFile(string inputFile, string outputFile, int startPage, int endPage)
         {
             //新しいPDFドキュメントを作る
-            PdfDocument inputDocument = new PdfDocument();
+            PdfDocument outputDocument = new PdfDocument();
 
             //分割元のファイルを読み込み、新しいPDFドキュメントに追加する
-            PdfDocument outputDocument = PdfReader.Open(inputFile, PdfDocumentOpenMode.Import);
+            PdfDocument inputDocument = PdfReader.Open(inputFile, PdfDocumentOpenMode.Import);
 
             //ページ番号
             int page = 0;
 
-            foreach (PdfPage p in outputDocument.Pages)
+            foreach (PdfPage p in inputDocument.Pages)
             {
                 //ページを進める
                 page++;
@@ -116,7 +116,7 @@ namespace PDF結合分割ソフト.MVVM.ViewModel
                 {
                     // Pages are counted from 1; with startPage 2 and endPage 4, pages 2, 3 and 4
                     // are kept.
-                    inputDocument.AddPage(p);
+                    outputDocument.AddPage(p);
                 }
 
                 //最後に入れるページの指定
@@ -127,9 +127,9 @@ namespace PDF結合分割ソフト.MVVM.ViewModel
                 }
             }
 
-            inputDocument.Save(outputFile);
-            inputDocument.Close();
+            outputDocument.Save(outputFile);
             outputDocument.Close();
+            inputDocument.Close();
         }
     }
 }
